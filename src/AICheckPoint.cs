@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AICheckPoint : MonoBehaviour {
+
+	public int currentLap;
+	public GameObject checkPoint;
+}
