@@ -70,13 +70,16 @@ public static class Scenes {
 		checkPoint.gameObject.SendMessage ("OnTriggerEnter", racer.GetComponent<Collider> ());
 	}
 
-	static string Shown (IEnumerable<GameObject> objects) {
+	public static string Shown (IEnumerable<GameObject> objects) {
 		return string.Join (" ", objects.Where (o => o.activeSelf).Select (o => o.name));
 	}
 
+	public static string Buttons (MainMenu menu) {
+		return Shown (new [] { menu.MusicOnBtn, menu.MusicOffBtn, menu.FXOnBtn, menu.FXOffBtn });
+	}
+
 	static void Print (MainMenu menu) {
-		Console.WriteLine ("Menu: bike " + Shown (menu.Bike) + ", money " + menu.myMoney.text + ", buttons "
-			+ Shown (new [] { menu.MusicOnBtn, menu.MusicOffBtn, menu.FXOnBtn, menu.FXOffBtn }));
+		Console.WriteLine ("Menu: bike " + Shown (menu.Bike) + ", money " + menu.myMoney.text + ", buttons " + Buttons (menu));
 	}
 
 	static void Print (CheckPoint race) {
