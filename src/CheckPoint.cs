@@ -93,11 +93,11 @@ public class CheckPoint : MonoBehaviour
 			Enemy[1].GetComponent<AICheckPoint> ().currentLap -=-1;
 			
 		}
-		// Finishing order is taken from the order of trigger entries once a racer's lap count
-		// equals the total; i indexes the next empty slot in name.
+		// Finishing order is taken from the order of entries into each racer's own checkpoint once
+		// its lap count equals the total; i indexes the next empty slot in name.
 		if(CarCheckPoint.totalLap == CarCheckPoint.currentLap)
 		{
-			if (collider.gameObject.tag == "Player")
+			if (collider.gameObject.tag == "Player" && this.transform == playerTransform.GetComponent<CarCheckPoint> ().checkPoint.transform)
 			{
 				name[i].text =collider.gameObject.name;
 				i++;
@@ -158,7 +158,7 @@ public class CheckPoint : MonoBehaviour
 		}
 		if (Enemy [0].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) 
 		{
-			if (collider.gameObject.tag == "AI3")
+			if (collider.gameObject.tag == "AI3" && this.transform == Enemy[0].GetComponent<AICheckPoint> ().checkPoint.transform)
 			{
 				name[i].text =collider.gameObject.name;
 				i++;
@@ -166,7 +166,7 @@ public class CheckPoint : MonoBehaviour
 		}
 		if (Enemy [1].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) 
 		{
-			if (collider.gameObject.tag == "AI2")
+			if (collider.gameObject.tag == "AI2" && this.transform == Enemy[1].GetComponent<AICheckPoint> ().checkPoint.transform)
 			{
 				name[i].text =collider.gameObject.name;
 				i++;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // Game state is static, so every test lives in this one class and they run one at a time.
@@ -153,6 +154,14 @@ public class GameTests {
 		Scenes.Cross (race, race.Enemy [1]);
 		Scenes.Cross (race, race.playerTransform);
 		Scenes.Cross (race, race.Enemy [0]);
+		// Racers that drive on through another checkpoint trigger are not placed there again.
+		CheckPoint other = new GameObject ("Other").AddComponent<CheckPoint> ();
+		other.name = race.name.Select (t => new Text ()).ToArray ();
+		other.playerTransform = race.playerTransform;
+		other.Enemy = race.Enemy;
+		foreach (Transform racer in new [] { race.playerTransform, race.Enemy [0], race.Enemy [1] })
+			Scenes.Cross (other, racer);
+		Assert.All (other.name, t => Assert.Null (t.text));
 		Assert.Equal (1, race.Enemy [0].GetComponent<AICheckPoint> ().currentLap);
 		Assert.Equal (new [] { "AI2", "Bike1", "AI3" }, race.name.Select (t => t.text));
 		// Second place earns no prize.
