@@ -83,14 +83,13 @@ public class CheckPoint : MonoBehaviour
 		}
 		if (collider.gameObject.tag == "AI3" && this.transform == Enemy[0].GetComponent<AICheckPoint> ().checkPoint.transform) 
 		{
-			// Subtracting -1 adds one lap for this AI racer.
-			Enemy[0].GetComponent<AICheckPoint> ().currentLap -=-1;
+			Enemy[0].GetComponent<AICheckPoint> ().currentLap++;
 			
 		}
 
 		if (collider.gameObject.tag == "AI2" && this.transform == Enemy[1].GetComponent<AICheckPoint> ().checkPoint.transform) 
 		{
-			Enemy[1].GetComponent<AICheckPoint> ().currentLap -=-1;
+			Enemy[1].GetComponent<AICheckPoint> ().currentLap++;
 			
 		}
 		// Finishing order is taken from the order of entries into each racer's own checkpoint once
