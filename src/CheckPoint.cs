@@ -11,18 +11,18 @@ public class CheckPoint : MonoBehaviour
 	public Text Lap;
 	public Text TotalLap1;
 	public Transform[] Enemy;
-	private int i;
+	private int finishedCount;
 	public int selectBike;
 	
 	void Start()
 	{
 		selectBike = PlayerPrefs.GetInt ("SelectBike");
-		for (int mybk = 0; mybk < playerBike.Length; mybk++)
+		for (int bike = 0; bike < playerBike.Length; bike++)
 		{
 			// SelectBike is stored 1-based, so bike 1 maps to playerBike[0].
-			if (mybk == selectBike-1)
+			if (bike == selectBike-1)
 			{
-				playerTransform = playerBike[mybk];
+				playerTransform = playerBike[bike];
 			}
 		}
 		scoreCard.SetActive(false);
@@ -93,16 +93,16 @@ public class CheckPoint : MonoBehaviour
 			
 		}
 		// Finishing order is taken from the order of entries into each racer's own checkpoint once
-		// its lap count equals the total; i indexes the next empty slot in name.
+		// its lap count equals the total; finishedCount indexes the next empty slot in name.
 		if(CarCheckPoint.totalLap == CarCheckPoint.currentLap)
 		{
 			if (collider.gameObject.tag == "Player" && this.transform == playerTransform.GetComponent<CarCheckPoint> ().checkPoint.transform)
 			{
-				name[i].text =collider.gameObject.name;
-				i++;
+				name[finishedCount].text =collider.gameObject.name;
+				finishedCount++;
 				// Prize money and unlock happen only when the player fills the first slot, i.e.
 				// finishes first.
-				if(i==1)
+				if(finishedCount==1)
 				{
 					if (Application.loadedLevel == 2)
 					{
@@ -159,16 +159,16 @@ public class CheckPoint : MonoBehaviour
 		{
 			if (collider.gameObject.tag == "AI3" && this.transform == Enemy[0].GetComponent<AICheckPoint> ().checkPoint.transform)
 			{
-				name[i].text =collider.gameObject.name;
-				i++;
+				name[finishedCount].text =collider.gameObject.name;
+				finishedCount++;
 			}
 		}
 		if (Enemy [1].GetComponent<AICheckPoint> ().currentLap == CarCheckPoint.totalLap) 
 		{
 			if (collider.gameObject.tag == "AI2" && this.transform == Enemy[1].GetComponent<AICheckPoint> ().checkPoint.transform)
 			{
-				name[i].text =collider.gameObject.name;
-				i++;
+				name[finishedCount].text =collider.gameObject.name;
+				finishedCount++;
 			}
 		}
 	}
